@@ -148,9 +148,9 @@ namespace System.Windows
                 {
                     Grid.SetRow((UIElement)element, int.Parse(attribute.Value));
                 }
-                else if (element.GetType().GetEvent(name) is EventInfo handled)
+                else if (element.GetType().GetEvent(name) is EventInfo eventInfo)
                 {
-                    handled.AddEventHandler(element, Delegate.CreateDelegate(handled.EventHandlerType, component, attribute.Value));
+                    eventInfo.AddEventHandler(element, Delegate.CreateDelegate(eventInfo.EventHandlerType, component, attribute.Value));
                 }
                 else
                 {
