@@ -111,13 +111,12 @@ namespace MP_SL
         }
 
         /// <summary>
-        /// Flips the host's full-screen state on each player notification rather than reading a
-        /// requested state, so the page and player stay in step only while every switch comes
-        /// through this event.
+        /// Sets the host's full-screen state to the player's on each player notification, so the
+        /// two stay in step even after the host leaves full screen on its own (the Escape key).
         /// </summary>
         private void player_FullScreenChanged(object sender, EventArgs e)
         {
-            Application.Current.Host.Content.IsFullScreen = !Application.Current.Host.Content.IsFullScreen;
+            Application.Current.Host.Content.IsFullScreen = player.IsFullScreen;
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)

@@ -59,6 +59,11 @@ public class JobTests
         Assert.True(Application.Current.Host.Content.IsFullScreen);
         SilverlightHost.Input(() => player.IsFullScreen = false);
         Assert.False(Application.Current.Host.Content.IsFullScreen);
+        // Escape: the host leaves full screen with no notice to the player, which stays on.
+        SilverlightHost.Input(() => player.IsFullScreen = true);
+        SilverlightHost.Input(() => Application.Current.Host.Content.IsFullScreen = false);
+        SilverlightHost.Input(() => player.IsFullScreen = false);
+        Assert.False(Application.Current.Host.Content.IsFullScreen);
     }
 
     [Fact]
