@@ -9,7 +9,7 @@ using Telerik.Windows.Controls;
 using Xunit;
 
 // One class: Application.Current is one static, so these must not run in parallel.
-public class JobTests
+public class AppTests
 {
     private const string Odd = "http://localhost:20536/Wildlife.wmv UniformToFill 200 Bears 00:00:05 Pinguins 00:00:15";
     private const string Even = "http://localhost:20536/Wildlife.wmv None NaN Pigs 00:00:03 Pigens 00:00:20";
